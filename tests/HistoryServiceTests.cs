@@ -41,7 +41,7 @@ namespace MelleNo.UsefulTipsService.Tests
         [Fact]
         public void ExistingRecordMatchesIgnoringCaseAndIdButNotLanguage()
         {
-            var service = new HistoryService(TestFolder.NewPathInfo());
+            var service = new HistoryService(new PathInfo());
             var record = new Record { Id = "1", Category = "Plugins", Context = "Editor", Content = "First", LanguageId = "en-US" };
             var records = new List<Record> { record };
 

@@ -33,7 +33,7 @@ namespace MelleNo.UsefulTipsService.Tests
         /// <summary>
         /// Deletes what earlier tests left and returns a PathInfo on the emptied folder.
         /// </summary>
-        public static PathInfo NewPathInfo(string version = "16")
+        public static PathInfo NewPathInfo()
         {
             var root = Path.Combine(_configHome, "DALDAVEL AppStore");
             if (Directory.Exists(root))
@@ -41,7 +41,7 @@ namespace MelleNo.UsefulTipsService.Tests
                 Directory.Delete(root, true);
             }
 
-            return new PathInfo(version);
+            return new PathInfo();
         }
     }
 }
