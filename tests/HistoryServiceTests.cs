@@ -39,15 +39,17 @@ namespace MelleNo.UsefulTipsService.Tests
         }
 
         [Fact]
-        public void ExistingRecordMatchesIgnoringCaseAndIdButNotLanguage()
+        public void ExistingRecordMatchesIgnoringCaseAndIdButNotLanguageAndAllowsMissingFields()
         {
             var service = new HistoryService(new PathInfo());
             var record = new Record { Id = "1", Category = "Plugins", Context = "Editor", Content = "First", LanguageId = "en-US" };
-            var records = new List<Record> { record };
+            var bare = new Record { Category = "Plugins", LanguageId = "en-US" };
+            var records = new List<Record> { bare, record };
 
             Assert.Same(record, service.GetExistingRecord(records, new Tip { Id = "9", Category = "PLUGINS", Context = "editor", Content = "FIRST" }, "EN-us"));
             Assert.Null(service.GetExistingRecord(records, NewTip("1", "First"), "de-DE"));
             Assert.Null(service.GetExistingRecord(records, NewTip("1", "Other"), "en-US"));
+            Assert.Same(bare, service.GetExistingRecord(records, new Tip(), "en-US"));
         }
 
         [Fact]

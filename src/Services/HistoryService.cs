@@ -65,10 +65,10 @@ namespace MelleNo.UsefulTipsService.Services
             // Returns the first match only, so duplicate records past the first are never found or
             // removed.
             return records.FirstOrDefault(record =>
-                record.Category.Equals(tip.Category, StringComparison.InvariantCultureIgnoreCase) &&
-                record.Context.Equals(tip.Context, StringComparison.InvariantCultureIgnoreCase) &&
-                record.Content.Equals(tip.Content, StringComparison.InvariantCultureIgnoreCase) &&
-                record.LanguageId.Equals(languageId, StringComparison.InvariantCultureIgnoreCase));
+                string.Equals(record.Category, tip.Category, StringComparison.InvariantCultureIgnoreCase) &&
+                string.Equals(record.Context, tip.Context, StringComparison.InvariantCultureIgnoreCase) &&
+                string.Equals(record.Content, tip.Content, StringComparison.InvariantCultureIgnoreCase) &&
+                string.Equals(record.LanguageId, languageId, StringComparison.InvariantCultureIgnoreCase));
         }
 
         public bool RemoveHistoryRecords(List<Tip> tips, string languageId)
