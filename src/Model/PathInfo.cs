@@ -19,7 +19,7 @@ namespace MelleNo.UsefulTipsService.Model
         private const string SettingsFileName = "Settings.xml";
 
         private const string StudioTipsPathName = "StudioTips";
-        private const string StuiodTipsFileName = "Tips.xml";
+        private const string StudioTipsFileName = "Tips.xml";
 
         private const string TipsImportFileName = "TipsImport.xml";
         private const string TipsServiceUpdaterFileName = "MelleNo.UsefulTipsService.Update.exe";
@@ -48,7 +48,7 @@ namespace MelleNo.UsefulTipsService.Model
         /// </summary>
         public string GetStudioTipsFile(string languageId)
         {
-            return Path.Combine(GetStudioInstallationFullPath(), StudioTipsPathName, languageId, StuiodTipsFileName);
+            return Path.Combine(GetStudioInstallationFullPath(), StudioTipsPathName, languageId, StudioTipsFileName);
         }
 
         public string GetStudioInstallationFullPath()
